@@ -40,6 +40,15 @@ namespace cyleLia.Utility.Tests
         }
 
         [Fact]
+        public void CxUtilsIsEmptyTakesNullAndBlankText()
+        {
+            Assert.True(CxUtils.IsEmpty(null));
+            Assert.True(CxUtils.IsEmpty(string.Empty));
+            Assert.True(CxUtils.IsEmpty("  "));
+            Assert.True(CxUtils.NotEmpty(" a "));
+        }
+
+        [Fact]
         public void CxFloatParsesWhatIsFloatAccepts()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

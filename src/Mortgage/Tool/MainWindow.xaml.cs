@@ -1,5 +1,6 @@
 using cyleLia.Utility;
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -215,10 +216,11 @@ namespace cyleLia.Mortgage.Tool
                             float percentDownpayment = CxFloat.ParseFloat(this.txtHMYB_DownPayment_Percent.Text, 0);
                             // The percent is turned into a whole-dollar amount and written back in
                             // the money format, then read again. For example, price 300000 at 20
-                            // gives (int)60000, shown as "$60,000.00" and trimmed to "60,000".
+                            // gives (int)60000, shown as "$60,000.00" and trimmed of the current
+                            // culture's currency sign and zero cents to "60,000".
                             // float.TryParse accepts thousands separators, so the reread sets
                             // downPayAmount to 60000.
-                            this.txtHMYB_DownPayment_Amount.Text = ((int)(purchasePrice * percentDownpayment * 0.01)).ToString("C").Replace("$", "").Replace(".00", "");
+                            this.txtHMYB_DownPayment_Amount.Text = ((int)(purchasePrice * percentDownpayment * 0.01)).ToString("C").Replace(NumberFormatInfo.CurrentInfo.CurrencySymbol, "").Replace(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator + "00", "").Trim();
                             bInputFine = bInputFine && CheckTextBox(this.txtHMYB_DownPayment_Amount, Lang == eLanguage.English ? "Down payment" : "预付款", out downPayAmount);
                         }
                     }
@@ -360,9 +362,9 @@ namespace cyleLia.Mortgage.Tool
         }
 
         /// <summary>
-        /// Reformats a money box when it loses focus. Commas are stripped first, then the value is
-        /// shown with thousands separators and no currency sign. For example, "1234.5" becomes
-        /// "1,234.50" and "2000" becomes "2,000". Text that is not a number becomes "0".
+        /// Reformats a money box when it loses focus. Thousands separators are stripped first, then
+        /// the value is shown with thousands separators and no currency sign. For example, "1234.5"
+        /// becomes "1,234.50" and "2000" becomes "2,000". Text that is not a number becomes "0".
         /// </summary>
         private void onMoney_LostFocus(object sender, RoutedEventArgs e)
         {
@@ -371,13 +373,13 @@ namespace cyleLia.Mortgage.Tool
             {
                 try
                 {
-                    string txtText = txt.Text.Replace(",", "");
+                    string txtText = txt.Text.Replace(NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
                     if (IsFloat(txtText))
                     {
                         float ftxt = CxFloat.ParseFloat(txtText, 0);
-                        // Only a "$" sign and a trailing ".00" are removed. Any other currency
-                        // sign or decimals produced by the current culture stay in the text.
-                        txt.Text = ftxt.ToString("C").Replace("$", "").Replace(".00", "");
+                        // The current culture's currency sign and zero cents are removed, so the
+                        // text reads back as a number in that culture.
+                        txt.Text = ftxt.ToString("C").Replace(NumberFormatInfo.CurrentInfo.CurrencySymbol, "").Replace(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator + "00", "").Trim();
                     }
                     else
                     {

@@ -518,12 +518,14 @@ namespace cyleLia.Mortgage.Tool
                 this.mpc_schedule_extra.Content = "Extra Monthly Payment: ";
                 this.mpc_schedule_loan_start.Content = "Loam Start Date: ";
                 this.btnMPC_Schedule.Content = "Payment Schedule";
+                this.txtMPC_Result.Text = "$00.00";
                 this.wcia_header.Text = "What Can I Afford Calculator";
                 this.wcia_desired_month_payment.Content = "Desired Monthly Payment: ";
                 this.wcia_rate.Content = "Rate: ";
                 this.wcia_term_year.Content = "Term: ";
                 this.wcia_year_suffix.Content = "years";
                 this.btnWCIA.Content = "Calculate";
+                this.txtWCIA_Result.Text = "$00.00";
                 this.hmyb_header.Text = "How Much Can I Borrow Calculator";
                 this.hmyb_salary.Content = "Annual Salary: ";
                 this.hmyb_debt_month.Content = "Monthly Debt: ";
@@ -538,6 +540,7 @@ namespace cyleLia.Mortgage.Tool
                 this.hmyb_tax.Content = "Tax: ";
                 this.hmyb_insurance.Content = "Insurance";
                 this.btnHMYB.Content = "Calculate";
+                this.txtHMYB_Result.Text = "$00.00";
             }
         }
     }

@@ -11,7 +11,7 @@ namespace cyleLia.Mortgage.Tool
     /// </summary>
     public partial class MainWindow : Window
     {
-        private eLanguage al;
+        private eLanguage _lang;
         /// <summary>
         /// Set to true on the first press of the borrow calculator and never cleared while the
         /// window lives.
@@ -189,14 +189,14 @@ namespace cyleLia.Mortgage.Tool
                 float terms = 0;
                 float purchasePrice = 0;
                 float annualSalary = 0;
-                float monthDead = 0;
+                float monthDebt = 0;
                 float downPayAmount = 0;
                 float yearTax = 0;
                 float yearInsurance = 0;
 
                 bool bInputFine = true;
                 bInputFine = CheckTextBox(this.txtHMYB_AnnualSalary, Lang == eLanguage.English ? "Annual Salary" : "年薪", out annualSalary);
-                bInputFine = bInputFine && CheckTextBox(this.txtHMYB_MonthlyDebt, Lang == eLanguage.English ? "Monthly Debt" : "每月负债", out monthDead);
+                bInputFine = bInputFine && CheckTextBox(this.txtHMYB_MonthlyDebt, Lang == eLanguage.English ? "Monthly Debt" : "每月负债", out monthDebt);
                 bInputFine = bInputFine && CheckTextBox(this.txtHMYB_PurchasePrice, Lang == eLanguage.English ? "Purchase Price" : "房产价格", out purchasePrice);
                 bInputFine = bInputFine && CheckTextBox(this.txtHMYB_Interest, Lang == eLanguage.English ? "Rate" : "利息", out interest);
 
@@ -245,7 +245,7 @@ namespace cyleLia.Mortgage.Tool
                     // Returns the amount that can be borrowed and also fills in the monthly
                     // payment and total principal and interest. These are shown together, so all
                     // three come from the same call.
-                    float mortgageCanBorrow = CxMortgage.CaculateHowMuchBorrow(annualSalary, monthDead,
+                    float mortgageCanBorrow = CxMortgage.CaculateHowMuchBorrow(annualSalary, monthDebt,
                         purchasePrice, interest, downPayAmount, terms, yearTax, yearInsurance, out monthPayment, out totalMortgage, out msg);
 
                     if (CxUtils.IsEmpty(msg))
@@ -417,8 +417,8 @@ namespace cyleLia.Mortgage.Tool
 
         public eLanguage Lang
         {
-            get { return al; }
-            set { al = value; }
+            get { return _lang; }
+            set { _lang = value; }
         }
 
         /// <summary>

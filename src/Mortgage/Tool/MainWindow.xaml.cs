@@ -131,9 +131,8 @@ namespace cyleLia.Mortgage.Tool
                         datLoan = DateTime.Now;
                     }
                 }
-                catch (Exception exDatetime)
+                catch (Exception)
                 {
-                    Exception exDate = exDatetime;
                 }
 
                 bool bInputFine = true;
@@ -388,10 +387,9 @@ namespace cyleLia.Mortgage.Tool
                 }
                 catch (Exception exShow)
                 {
-                    string controlName = txt.Name;
                     // The control name is included so a formatting failure can be traced to the
                     // box that raised it.
-                    this.ShowMessage(string.Format("LostFocus - onMoney - {0}\n{1}", controlName, exShow.Message), MessageBoxImage.Error);
+                    this.ShowMessage(string.Format("LostFocus - onMoney - {0}\n{1}", txt.Name, exShow.Message), MessageBoxImage.Error);
                 }
 
 

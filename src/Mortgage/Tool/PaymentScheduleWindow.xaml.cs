@@ -216,7 +216,7 @@ namespace cyleLia.Mortgage.Tool
         private void doShowSchedule()
         {
             // 还款月数
-            int nPayTimes = TermYear * 12;
+            int nPayTimes = TermMonth;
 
             // With no extra payment the balance and interest come from the closed-form annuity
             // formulas. Each month is computed from scratch, so rounding does not carry forward. A
@@ -386,7 +386,7 @@ namespace cyleLia.Mortgage.Tool
                             Year = ipage_index,
                             YearPrincipal = 0,
                             YearInterest = 0,
-                            Balance = 0 + list[list.Count - 1].Balance
+                            Balance = list[list.Count - 1].Balance
                         };
 
                         List<MortgageItemControl> listec = new List<MortgageItemControl>();

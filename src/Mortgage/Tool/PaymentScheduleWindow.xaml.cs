@@ -409,13 +409,13 @@ namespace cyleLia.Mortgage.Tool
                 }
                 if (this.dicPages.ContainsKey(ipage_index))
                 {
-                    List<MortgageItemControl> list3 = this.dicPages[ipage_index];
-                    if (null != list3)
+                    List<MortgageItemControl> pageControls = this.dicPages[ipage_index];
+                    if (null != pageControls)
                     {
                         // A WPF element can have only one parent, so the panel is cleared before
                         // cached controls are re-added.
                         this.page.Children.Clear();
-                        foreach (MortgageItemControl uc in list3)
+                        foreach (MortgageItemControl uc in pageControls)
                         {
                             if (null != uc)
                             {

@@ -21,11 +21,11 @@ namespace cyleLia.Utility
                 string upper = s.ToUpper();
                 if (upper == "Y" || upper == "YES" || upper == "TRUE" || upper == "T" || upper == "1")
                 {
-                    return new Nullable<bool>(true);
+                    return true;
                 }
                 if (upper == "N" || upper == "NO" || upper == "FALSE" || upper == "F" || upper == "0")
                 {
-                    return new Nullable<bool>(false);
+                    return false;
                 }
             }
             return defValue;
@@ -63,7 +63,7 @@ namespace cyleLia.Utility
             {
                 if (o is bool)
                 {
-                    return new Nullable<bool>((bool)o);
+                    return (bool)o;
                 }
                 if (o is Nullable<bool>)
                 {
@@ -71,7 +71,7 @@ namespace cyleLia.Utility
                 }
                 if (o is int)
                 {
-                    return new Nullable<bool>((int)o != 0);
+                    return (int)o != 0;
                 }
                 if (o is string)
                 {

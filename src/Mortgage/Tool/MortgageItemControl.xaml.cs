@@ -65,8 +65,6 @@ namespace cyleLia.Mortgage.Tool
 
                 UIElementCollection cs = sp.Children;
 
-                int index = 0;
-
                 Border b = new Border();
 
                 b.BorderThickness = new Thickness(0.6);
@@ -77,7 +75,7 @@ namespace cyleLia.Mortgage.Tool
 
                 // Inserted at index 0 so the border sits above the label; the -10 bottom margin
                 // pulls the label up under it.
-                cs.Insert(index,b);
+                cs.Insert(0,b);
             }
         }
     }
